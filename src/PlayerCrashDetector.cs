@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PlayerCrashDetector : MonoBehaviour
+{
+	/// <summary>
+	/// Any trigger entry, whatever the collider, starts the crash on the root's player controller.
+	/// </summary>
+	public virtual  void OnTriggerEnter()
+	{
+		((GamePlayerController)this.transform.root.GetComponent(typeof(GamePlayerController))).StartCoroutine_Auto(((GamePlayerController)this.transform.root.GetComponent(typeof(GamePlayerController))).PlayerCrash());
+	}
+
+	public virtual  void Main()
+	{
+	}
+}
