@@ -67,15 +67,15 @@ public class BgmPlayer : MonoBehaviour
 		itsBeatCount = Mathf.Min(Mathf.FloorToInt((Time.time - itsStartOffset - itsLoopStart) / itsLoopTime * itsBeatTotal) + 1, itsBeatTotal);
 
 		if (itsBeatCount != theOldBeatCount) {
-			// Before the offset has passed, a negative beat maps to the end of the previous loop,
-			// or to 0 on the first loop.
-			if (itsBeatCount < 0)	// スタートオフセットによる補正
-				itsBeatCount = ((1 < itsLoopCount)? itsBeatCount + itsBeatTotal: 0);
-
 			// The shown loop count only advances once beat 1 of the new pass is reached, so it
 			// stays in step with the offset.
 			if (itsBgmLoopCount < itsLoopCount && 0 < itsBeatCount)
 				itsBgmLoopCount = itsLoopCount;
+
+			// Before the offset has passed, a beat below 1 maps to the end of the previous loop,
+			// or to 0 on the first loop.
+			if (itsBeatCount < 1)	// スタートオフセットによる補正
+				itsBeatCount = ((1 < itsLoopCount)? itsBeatCount + itsBeatTotal: 0);
 		}
 
 
