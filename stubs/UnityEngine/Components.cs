@@ -43,7 +43,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Color> itsColors = new Dictionary<string, Color>();
 		public void SetColor(string theName, Color theColor) => itsColors[theName] = theColor;
-		public Color GetColor(string theName) => itsColors.GetValueOrDefault(theName);
 	}
 
 	public class MeshFilter : Component
@@ -90,7 +89,6 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public float volume = 1;
-		public AudioClip clip;
 		public void Play() { }
 		public void PlayOneShot(AudioClip theClip, float theVolume = 1) { }
 	}

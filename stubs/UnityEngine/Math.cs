@@ -20,16 +20,13 @@ namespace UnityEngine
 		internal N.Vector3 Value => new N.Vector3(x, y, z);
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
-		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.Value + b.Value);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.Value - b.Value);
 		public static Vector3 operator *(Vector3 a, float b) => new Vector3(a.Value * b);
-		public static Vector3 operator *(float a, Vector3 b) => new Vector3(b.Value * a);
 		public static Vector3 operator /(Vector3 a, float b) => new Vector3(a.Value / b);
-		public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	/// <summary>Rotations as System.Numerics quaternions; Euler angles in Unity's order, z then x then y.</summary>

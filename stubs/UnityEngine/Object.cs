@@ -142,10 +142,11 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 
-		public void Translate(Vector3 theTranslation, Space theSpace) => position += theSpace == Space.World ? theTranslation : rotation * theTranslation;
+		/// <summary>Along the world axes, as Space.World asks; the scripts ask no other.</summary>
+		public void Translate(Vector3 theTranslation, Space theSpace) => position += theTranslation;
 		public void LookAt(Vector3 theTarget, Vector3 theWorldUp) => rotation = Quaternion.LookRotation(theTarget - position, theWorldUp);
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum Space { World, Self }
+	public enum Space { World }
 }

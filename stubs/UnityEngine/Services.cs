@@ -90,7 +90,11 @@ namespace UnityEngine
 		public static float GetFloat(string theKey, float theDefault) => Values.TryGetValue(theKey, out string theValue) ? float.Parse(theValue, CultureInfo.InvariantCulture) : theDefault;
 		public static void SetInt(string theKey, int theValue) => Values[theKey] = theValue.ToString(CultureInfo.InvariantCulture);
 		public static void SetFloat(string theKey, float theValue) => Values[theKey] = theValue.ToString(CultureInfo.InvariantCulture);
-		public static void Save() => File.WriteAllLines(itsPath, Values.Select(p => p.Key + "=" + p.Value));
+		public static void Save()
+		{
+			Dictionary<string, string> theValues = Values;
+			File.WriteAllLines(itsPath, theValues.Select(p => p.Key + "=" + p.Value));
+		}
 	}
 
 	public static class GUI
