@@ -43,12 +43,13 @@ public class Host
 					Release();
 					break;
 				case "drag":
+					float theMove = Number(theWords[2]);
 					if (!MoveTo(theWords))
 						return true;
 					Press();
 					float theStart = Input.mousePosition.y;
 					for (int i = 1; i <= 5; i++) {
-						Input.mousePosition.y = theStart + Number(theWords[2]) * i / 5;
+						Input.mousePosition.y = theStart + theMove * i / 5;
 						Engine.Frame();
 					}
 					Release();
