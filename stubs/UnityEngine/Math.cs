@@ -65,7 +65,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Degrees(float theRadian) => Mathf.Repeat(theRadian * 180 / MathF.PI, 360);
+		static float Degrees(float theRadian) => Mathf.Repeat(theRadian * Mathf.Rad2Deg, 360);
 
 		public static Quaternion LookRotation(Vector3 theForward, Vector3 theUp)
 		{
