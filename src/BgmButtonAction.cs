@@ -46,9 +46,9 @@ public class BgmButtonAction : MonoBehaviour
 
 		// 再生フラグが立つまで待つ
 		while (true) {
-			// Polled every 0.1 s, so a lock shorter than that can be missed.
+			// Polled every frame, so even a lock undone by the next click is seen.
 			while (! itsPlaybackFlag)
-				yield return new WaitForSeconds(0.1f);
+				yield return null;
 
 			yield return new WaitForSeconds(0.3f);
 

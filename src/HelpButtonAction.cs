@@ -46,7 +46,7 @@ public class HelpButtonAction : MonoBehaviour
 		{
 			while (!this.itsHelpFlag)
 			{
-				yield return new WaitForSeconds((float)0.1f);
+				yield return null;
 			}
 			// The 0.3 delays on opening and closing pause before the text appears and before the
 			// console is released; the extra 0.5 holds the display at least that long once shown.

@@ -24,6 +24,8 @@ public class JobTests
 	{
 		Session s = new Session(nameof(HelpPagesTurnAndCloseBackToTheConsole));
 		s.Type("wait 1");
+		// A lock undone by the very next click still hands the console back.
+		Assert.Contains("Welcome to", s.Type("click HelpButton", "click HelpButton", "wait 2"));
 		string thePage = s.Type("click HelpButton", "wait 1");
 		Assert.Contains("【遊び方】", thePage);
 		Assert.Contains("1 / 2", thePage);
@@ -78,7 +80,10 @@ public class JobTests
 		Session s = new Session(nameof(JukeboxAppearsWithKeys3And6PlaysAndFadesOut));
 		s.Type("wait 1");
 		Assert.Equal("", s.Type("click BgmButton"));
-		string theScreen = s.Type("keys 3 6", "wait 1", "keys", "click BgmButton", "wait 2");
+		s.Type("keys 3 6", "wait 1.05", "keys");
+		// A lock undone by the very next click still plays, fades and hands the console back.
+		Assert.Contains("Welcome to", s.Type("click BgmButton", "click BgmButton", "wait 7"));
+		string theScreen = s.Type("click BgmButton", "wait 2");
 		Assert.Contains("縦穴のビート", theScreen);
 		Assert.Matches(@"\) 1\.0\d\d\n", theScreen);
 		Assert.DoesNotContain("Welcome", s.Type("click BgmButton", "wait 3"));
