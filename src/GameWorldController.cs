@@ -34,33 +34,32 @@ public class GameWorldController : MonoBehaviour
 
 	public virtual  void Awake()
 	{
-		this.itsPhase = (int)0;
-		this.itsLoopCount = (int)0;
-		this.itsBeatCount = (int)0;
+		this.itsPhase = 0;
+		this.itsLoopCount = 0;
+		this.itsBeatCount = 0;
 	}
 
 	public virtual  IEnumerator Start()
 	{
-		int theGameLevel = default(int);
 		// Each lookup runs only while the cached object is missing or destroyed, since Unity's
 		// bool conversion treats destroyed objects as false.
-		if (!(bool)GameWorldController.itsGamePlayer)
+		if (!GameWorldController.itsGamePlayer)
 		{
 			GameWorldController.itsGamePlayer = GameObject.Find("GamePlayer");
 		}
-		if (!(bool)GameWorldController.itsGameShaft)
+		if (!GameWorldController.itsGameShaft)
 		{
 			GameWorldController.itsGameShaft = GameObject.Find("GameShaft");
 		}
-		if (!(bool)GameWorldController.itsPrologueCamera)
+		if (!GameWorldController.itsPrologueCamera)
 		{
 			GameWorldController.itsPrologueCamera = GameObject.Find("PrologueCamera");
 		}
-		if (!(bool)GameWorldController.itsEpilogueCamera)
+		if (!GameWorldController.itsEpilogueCamera)
 		{
 			GameWorldController.itsEpilogueCamera = GameObject.Find("EpilogueCamera");
 		}
-		if (!(bool)GameWorldController.itsPlayerDisplay)
+		if (!GameWorldController.itsPlayerDisplay)
 		{
 			GameWorldController.itsPlayerDisplay = GameObject.Find("PlayerDisplay");
 		}
@@ -71,18 +70,18 @@ public class GameWorldController : MonoBehaviour
 		this.itsPlayerDisplayManager = (PlayerDisplayManager)GameWorldController.itsPlayerDisplay.GetComponent(typeof(PlayerDisplayManager));
 		// Level defaults to 2 when no setting is stored; it also indexes the score rate table, so
 		// it must stay within 0 to 3.
-		theGameLevel = (int)PlayerPrefs.GetInt("UserPrefs_GameLevel", 2);
+		int theGameLevel = PlayerPrefs.GetInt("UserPrefs_GameLevel", 2);
 		EnemyVital.SetGameLevel(theGameLevel);
 		this.itsPlayerDisplayManager.SetGameLevel(theGameLevel);
 		this.itsPrologueCameraMotor.StartCoroutine_Auto(this.itsPrologueCameraMotor.StartPrologue(this));
-		this.itsPhase = (int)1;
+		this.itsPhase = 1;
 		// Polls once a second until the epilogue's first tag, then every frame for the last step,
 		// so the object is destroyed promptly. After a failure the phase stays 9, which leaves
 		// both loops too.
-		yield return new WaitForSeconds((float)5);
+		yield return new WaitForSeconds(5);
 		while (this.itsPhase < 6)
 		{
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 		}
 		while (this.itsPhase < 7)
 		{
@@ -93,17 +92,16 @@ public class GameWorldController : MonoBehaviour
 
 	public virtual  void Update()
 	{
-		int x = default(int);
 		// Beat forwarding starts only once the music player has been created in phase 2.
-		if ((bool)this.itsBgmPlayerInstance)
+		if (this.itsBgmPlayerInstance)
 		{
-			x = (int)this.itsBgmPlayerScript.GetBeatCount();
+			int theBeatCount = this.itsBgmPlayerScript.GetBeatCount();
 			// Forwards each beat once: controllers hear only changes in the beat count, not every
 			// frame.
-			if (x != this.itsBeatCount)
+			if (theBeatCount != this.itsBeatCount)
 			{
-				this.itsBeatCount = (int)x;
-				this.itsLoopCount = (int)this.itsBgmPlayerScript.GetLoopCount();
+				this.itsBeatCount = theBeatCount;
+				this.itsLoopCount = this.itsBgmPlayerScript.GetLoopCount();
 				this.itsGamePlayerController.GameHeltz(this.itsLoopCount, this.itsBeatCount);
 				this.itsGameShaftController.GameHeltz(this.itsLoopCount, this.itsBeatCount);
 			}
@@ -112,7 +110,7 @@ public class GameWorldController : MonoBehaviour
 
 	public virtual  void PrologueTiming(int theTag)
 	{
-		if (theTag == (int)1)
+		if (theTag == 1)
 		{
 			if (this.itsPhase == 1)
 			{
@@ -122,49 +120,49 @@ public class GameWorldController : MonoBehaviour
 				this.itsBgmPlayerScript = (BgmPlayer)this.itsBgmPlayerInstance.GetComponent(typeof(BgmPlayer));
 				this.itsGamePlayerController.ReadyGame();
 				this.itsGameShaftController.ReadyGame();
-				this.itsPhase = (int)2;
+				this.itsPhase = 2;
 			}
 		}
 		else if (this.itsPhase == 2)
 		{
 			this.itsGamePlayerController.StartGame(this);
 			this.itsGameShaftController.StartGame(this);
-			this.itsPhase = (int)3;
+			this.itsPhase = 3;
 		}
 	}
 
 	public virtual  void GameTiming(int theTag, float theDepth)
 	{
-		if (theTag == (int)1)
+		if (theTag == 1)
 		{
 			if (this.itsPhase == 3)
 			{
 				this.itsGamePlayerController.StartCoroutine_Auto(this.itsGamePlayerController.StopGame());
 				// Fades the music over 16 while the player stops; a failure cuts it at once
 				// instead.
-				this.itsBgmPlayerScript.StopBgm((float)16);
-				this.itsPhase = (int)4;
+				this.itsBgmPlayerScript.StopBgm(16);
+				this.itsPhase = 4;
 			}
 		}
 		else if (this.itsPhase == 4)
 		{
 			this.itsEpilogueCameraMotor.StartCoroutine_Auto(this.itsEpilogueCameraMotor.StartEpilogue(this, theDepth));
-			this.itsPhase = (int)5;
+			this.itsPhase = 5;
 		}
 	}
 
 	public virtual  void EpilogueTiming(int theTag)
 	{
-		if (theTag == (int)1)
+		if (theTag == 1)
 		{
 			if (this.itsPhase == 5)
 			{
-				this.itsPhase = (int)6;
+				this.itsPhase = 6;
 			}
 		}
 		else if (this.itsPhase == 6)
 		{
-			this.itsPhase = (int)7;
+			this.itsPhase = 7;
 		}
 	}
 
@@ -174,8 +172,8 @@ public class GameWorldController : MonoBehaviour
 		if (this.itsPhase == 3)
 		{
 			this.itsGameShaftController.AbortGame();
-			this.itsBgmPlayerScript.StopBgm((float)0);
-			this.itsPhase = (int)9;
+			this.itsBgmPlayerScript.StopBgm(0);
+			this.itsPhase = 9;
 		}
 	}
 
