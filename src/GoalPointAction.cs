@@ -17,13 +17,13 @@ public class GoalPointAction : MonoBehaviour
 	public virtual  void Awake()
 	{
 		this.itsMaterial = this.renderer.material;
-		this.itsEmissionOnF = (float)this.itsEmissionOn / 255f;
-		this.itsEmissionOffF = (float)this.itsEmissionOff / 255f;
+		this.itsEmissionOnF = this.itsEmissionOn / 255f;
+		this.itsEmissionOffF = this.itsEmissionOff / 255f;
 		// Rate that covers the gap from off to on in 0.2 seconds, e.g. on 255 and off 55 gives a
 		// shift of about 3.92 per second.
-		this.itsEmissionShift = (float)((float)(this.itsEmissionOnF - this.itsEmissionOffF) * 5);
-		this.itsEmissionlevel = (float)this.itsEmissionOffF;
-		this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, (float)0, (float)0));
+		this.itsEmissionShift = (this.itsEmissionOnF - this.itsEmissionOffF) * 5;
+		this.itsEmissionlevel = this.itsEmissionOffF;
+		this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, 0, 0));
 	}
 
 	/// <summary>
@@ -34,22 +34,22 @@ public class GoalPointAction : MonoBehaviour
 	{
 		while (true)
 		{
-			this.itsEmissionlevel = (float)(this.itsEmissionlevel + (float)(this.itsEmissionShift * UnityEngine.Time.deltaTime));
+			this.itsEmissionlevel = this.itsEmissionlevel + this.itsEmissionShift * UnityEngine.Time.deltaTime;
 			if (!(this.itsEmissionlevel >= this.itsEmissionOnF))
 			{
-				this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, (float)0, (float)0));
+				this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, 0, 0));
 			}
 			else
 			{
-				this.itsEmissionlevel = (float)this.itsEmissionOnF;
-				this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, (float)0, (float)0));
+				this.itsEmissionlevel = this.itsEmissionOnF;
+				this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, 0, 0));
 				break;
 			}
 			yield return null;
 		}
-		yield return new WaitForSeconds((float)5);
-		this.itsEmissionlevel = (float)this.itsEmissionOffF;
-		this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, (float)0, (float)0));
+		yield return new WaitForSeconds(5);
+		this.itsEmissionlevel = this.itsEmissionOffF;
+		this.itsMaterial.SetColor("_Emission", new Color(this.itsEmissionlevel, 0, 0));
 	}
 
 	public virtual  void Main()
