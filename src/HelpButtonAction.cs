@@ -31,17 +31,17 @@ public class HelpButtonAction : MonoBehaviour
 
 	public virtual  void Awake()
 	{
-		this.itsDislayFlag = (bool)false;
+		this.itsDislayFlag = false;
 		// One page per text asset; an empty array would make the first OnGUI index out of range.
-		this.itsPageBound = (int)this.itsHelpText.Length;
-		this.itsPageIndex = (int)0;
+		this.itsPageBound = this.itsHelpText.Length;
+		this.itsPageIndex = 0;
 	}
 
 	public virtual  IEnumerator Start()
 	{
 		this.itsConsoleController = (GameConsoleController)this.transform.root.GetComponent(typeof(GameConsoleController));
-		this.itsGuiMatrix = ScreenManager.GetGuiMatrix(Vector2.zero, (int)1, (int)0);
-		this.itsHelpFlag = (bool)false;
+		this.itsGuiMatrix = ScreenManager.GetGuiMatrix(Vector2.zero, 1, 0);
+		this.itsHelpFlag = false;
 		while (true)
 		{
 			while (!this.itsHelpFlag)
@@ -50,17 +50,17 @@ public class HelpButtonAction : MonoBehaviour
 			}
 			// The 0.3 delays on opening and closing pause before the text appears and before the
 			// console is released; the extra 0.5 holds the display at least that long once shown.
-			yield return new WaitForSeconds((float)0.3f);
-			this.itsDislayFlag = (bool)true;
-			yield return new WaitForSeconds((float)0.5f);
+			yield return new WaitForSeconds(0.3f);
+			this.itsDislayFlag = true;
+			yield return new WaitForSeconds(0.5f);
 			while (this.itsHelpFlag)
 			{
-				yield return new WaitForSeconds((float)0.1f);
+				yield return new WaitForSeconds(0.1f);
 			}
-			this.itsDislayFlag = (bool)false;
-			yield return new WaitForSeconds((float)0.3f);
+			this.itsDislayFlag = false;
+			yield return new WaitForSeconds(0.3f);
 			// Sent only after help has closed, while command 3 is sent when it opens.
-			this.itsConsoleController.ButtonCommand((int)1);
+			this.itsConsoleController.ButtonCommand(1);
 		}
 	}
 
@@ -68,45 +68,45 @@ public class HelpButtonAction : MonoBehaviour
 	{
 		if (this.itsDislayFlag)
 		{
-			this.useGUILayout = (bool)false;
-			UnityEngine.GUI.matrix = (Matrix4x4)this.itsGuiMatrix;
-			UnityEngine.GUI.Label(new Rect((float)120, (float)20, (float)560, (float)510), (string)this.itsHelpText[this.itsPageIndex].text, (GUIStyle)this.itsHelpStyle);
-			UnityEngine.GUI.Label(new Rect((float)150, (float)555, (float)90, (float)20), (string)"page :", (GUIStyle)this.itsPageLtStyle);
+			this.useGUILayout = false;
+			UnityEngine.GUI.matrix = this.itsGuiMatrix;
+			UnityEngine.GUI.Label(new Rect(120, 20, 560, 510), this.itsHelpText[this.itsPageIndex].text, this.itsHelpStyle);
+			UnityEngine.GUI.Label(new Rect(150, 555, 90, 20), "page :", this.itsPageLtStyle);
 			// Pages show 1-based, so index 0 of 5 reads "1 / 5".
-			UnityEngine.GUI.Label(new Rect((float)150, (float)555, (float)90, (float)20), (string)(checked(this.itsPageIndex + 1).ToString() + " / " + this.itsPageBound.ToString()), (GUIStyle)this.itsPageRtStyle);
+			UnityEngine.GUI.Label(new Rect(150, 555, 90, 20), (this.itsPageIndex + 1).ToString() + " / " + this.itsPageBound.ToString(), this.itsPageRtStyle);
 			// On the first page the top and previous controls are drawn as plain textures, so they
 			// cannot be clicked; the next and last controls do the same on the last page.
 			if (0 < this.itsPageIndex)
 			{
-				if (UnityEngine.GUI.Button(new Rect((float)288, (float)548, (float)32, (float)32), (string)string.Empty, (GUIStyle)this.itsTopButtonStyle))
+				if (UnityEngine.GUI.Button(new Rect(288, 548, 32, 32), string.Empty, this.itsTopButtonStyle))
 				{
-					this.itsPageIndex = (int)0;
+					this.itsPageIndex = 0;
 				}
-				if (UnityEngine.GUI.Button(new Rect((float)352, (float)548, (float)32, (float)32), (string)string.Empty, (GUIStyle)this.itsPrevButtonStyle))
+				if (UnityEngine.GUI.Button(new Rect(352, 548, 32, 32), string.Empty, this.itsPrevButtonStyle))
 				{
-					this.itsPageIndex = (int)checked(this.itsPageIndex - 1);
-				}
-			}
-			else
-			{
-				UnityEngine.GUI.DrawTexture(new Rect((float)288, (float)548, (float)32, (float)32), (Texture)this.itsTopButtonTexture);
-				UnityEngine.GUI.DrawTexture(new Rect((float)352, (float)548, (float)32, (float)32), (Texture)this.itsPrevButtonTexture);
-			}
-			if (this.itsPageIndex < checked(this.itsPageBound - 1))
-			{
-				if (UnityEngine.GUI.Button(new Rect((float)416, (float)548, (float)32, (float)32), (string)string.Empty, (GUIStyle)this.itsNextButtonStyle))
-				{
-					this.itsPageIndex = (int)checked(this.itsPageIndex + 1);
-				}
-				if (UnityEngine.GUI.Button(new Rect((float)480, (float)548, (float)32, (float)32), (string)string.Empty, (GUIStyle)this.itsLastButtonStyle))
-				{
-					this.itsPageIndex = (int)checked(this.itsPageBound - 1);
+					this.itsPageIndex = this.itsPageIndex - 1;
 				}
 			}
 			else
 			{
-				UnityEngine.GUI.DrawTexture(new Rect((float)416, (float)548, (float)32, (float)32), (Texture)this.itsNextButtonTexture);
-				UnityEngine.GUI.DrawTexture(new Rect((float)480, (float)548, (float)32, (float)32), (Texture)this.itsLastButtonTexture);
+				UnityEngine.GUI.DrawTexture(new Rect(288, 548, 32, 32), this.itsTopButtonTexture);
+				UnityEngine.GUI.DrawTexture(new Rect(352, 548, 32, 32), this.itsPrevButtonTexture);
+			}
+			if (this.itsPageIndex < this.itsPageBound - 1)
+			{
+				if (UnityEngine.GUI.Button(new Rect(416, 548, 32, 32), string.Empty, this.itsNextButtonStyle))
+				{
+					this.itsPageIndex = this.itsPageIndex + 1;
+				}
+				if (UnityEngine.GUI.Button(new Rect(480, 548, 32, 32), string.Empty, this.itsLastButtonStyle))
+				{
+					this.itsPageIndex = this.itsPageBound - 1;
+				}
+			}
+			else
+			{
+				UnityEngine.GUI.DrawTexture(new Rect(416, 548, 32, 32), this.itsNextButtonTexture);
+				UnityEngine.GUI.DrawTexture(new Rect(480, 548, 32, 32), this.itsLastButtonTexture);
 			}
 		}
 	}
@@ -115,18 +115,18 @@ public class HelpButtonAction : MonoBehaviour
 	{
 		if (theValue)
 		{
-			this.itsConsoleController.ButtonCommand((int)3);
-			this.itsHelpFlag = (bool)true;
+			this.itsConsoleController.ButtonCommand(3);
+			this.itsHelpFlag = true;
 		}
 		else
 		{
-			this.itsHelpFlag = (bool)false;
+			this.itsHelpFlag = false;
 		}
 	}
 
 	public virtual  void ChangeGuiMatrix(Matrix4x4 theGuiMatrix)
 	{
-		this.itsGuiMatrix = (Matrix4x4)theGuiMatrix;
+		this.itsGuiMatrix = theGuiMatrix;
 	}
 
 	public virtual  void Main()
