@@ -10,9 +10,9 @@ public class MasterVolumeAction : MonoBehaviour
 	{
 		// Defaults to 0.8 when unset. The stored value is applied to the knob and to the listener
 		// before any turn.
-		this.itsValumeLevel = (float)PlayerPrefs.GetFloat("UserPrefs_AudoiVolumeMaster", 0.8f);
+		this.itsValumeLevel = PlayerPrefs.GetFloat("UserPrefs_AudoiVolumeMaster", 0.8f);
 		((ConsoleKnobAction)this.GetComponent(typeof(ConsoleKnobAction))).SetValue(this.itsValumeLevel);
-		AudioListener.volume = (float)this.itsValumeLevel;
+		AudioListener.volume = this.itsValumeLevel;
 	}
 
 	/// <summary>
@@ -20,14 +20,14 @@ public class MasterVolumeAction : MonoBehaviour
 	/// </summary>
 	public virtual  void KnobTurnd(float theValue)
 	{
-		this.itsValumeLevel = (float)Mathf.Clamp(theValue, (float)0, (float)1);
-		AudioListener.volume = (float)this.itsValumeLevel;
+		this.itsValumeLevel = Mathf.Clamp(theValue, 0, 1);
+		AudioListener.volume = this.itsValumeLevel;
 	}
 
 	public virtual  void KnobStopped(float theValue)
 	{
-		this.itsValumeLevel = (float)Mathf.Clamp(theValue, (float)0, (float)1);
-		AudioListener.volume = (float)this.itsValumeLevel;
+		this.itsValumeLevel = Mathf.Clamp(theValue, 0, 1);
+		AudioListener.volume = this.itsValumeLevel;
 		PlayerPrefs.SetFloat("UserPrefs_AudoiVolumeMaster", this.itsValumeLevel);
 		PlayerPrefs.Save();
 	}

@@ -19,7 +19,7 @@ public class NoizeScreenAction : MonoBehaviour
 		{
 			// Each frame shows a random 0.8 window offset up to 0.2 on each axis; the range 0 to
 			// 3.99 floored gives an integer 0 to 3.
-			this.itsNoizePlane.SetUV(new Rect(UnityEngine.Random.Range((float)0, 0.2f), UnityEngine.Random.Range((float)0, 0.2f), (float)0.8f, (float)0.8f), Mathf.FloorToInt(UnityEngine.Random.Range((float)0, 3.99f)));
+			this.itsNoizePlane.SetUV(new Rect(UnityEngine.Random.Range(0, 0.2f), UnityEngine.Random.Range(0, 0.2f), 0.8f, 0.8f), Mathf.FloorToInt(UnityEngine.Random.Range(0, 3.99f)));
 		}
 	}
 
