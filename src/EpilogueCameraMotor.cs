@@ -84,7 +84,8 @@ public IEnumerator StartEpilogue (GameWorldController theHost, float theDepth)
 	itsHost.EpilogueTiming(1);
 
 	yield return new WaitForSeconds(0.3f);
-	((GoalPointAction)itsTransform.parent.Find("ShaftGoal").GetComponent(typeof(GoalPointAction))).StartCoroutine(((GoalPointAction)itsTransform.parent.Find("ShaftGoal").GetComponent(typeof(GoalPointAction))).GoalAnthem());
+	GoalPointAction theGoal = (GoalPointAction)itsTransform.parent.Find("ShaftGoal").GetComponent(typeof(GoalPointAction));
+	theGoal.StartCoroutine(theGoal.GoalAnthem());
 	yield return new WaitForSeconds(1.2f);
 	itsPlayerDisplay.StopInfo();
 	

@@ -9,7 +9,8 @@ public class PlayerCrashDetector : MonoBehaviour
 	/// </summary>
 	public virtual  void OnTriggerEnter()
 	{
-		((GamePlayerController)this.transform.root.GetComponent(typeof(GamePlayerController))).StartCoroutine_Auto(((GamePlayerController)this.transform.root.GetComponent(typeof(GamePlayerController))).PlayerCrash());
+		GamePlayerController thePlayer = (GamePlayerController)this.transform.root.GetComponent(typeof(GamePlayerController));
+		thePlayer.StartCoroutine_Auto(thePlayer.PlayerCrash());
 	}
 
 	public virtual  void Main()
