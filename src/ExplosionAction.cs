@@ -6,8 +6,7 @@ public class ExplosionAction : MonoBehaviour
 {
 public IEnumerator Start ()
 {
-	Transform	theTransform = null;
-	theTransform = transform;
+	Transform	theTransform = transform;
 	yield return new WaitForSeconds(0.5f);
 	while(0 < theTransform.childCount) yield return new WaitForSeconds(0.1f);
 	Destroy(gameObject);

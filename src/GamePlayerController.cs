@@ -136,7 +136,7 @@ public void GameHeltz(int theLoopCount, int theBeatCount)
 	// of firing.
 	if(itsFireTrigger){
 		// Successive beats cycle through guns 0..3.
-		if(itsPhase == 2) StartCoroutine(GunSequence((int)Mathf.Repeat((float)theBeatCount, 4)));
+		if(itsPhase == 2) StartCoroutine(GunSequence((int)Mathf.Repeat(theBeatCount, 4)));
 		else itsFireTrigger = false;
 	}
 }
