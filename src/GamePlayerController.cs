@@ -143,27 +143,27 @@ public void GameHeltz(int theLoopCount, int theBeatCount)
 
 private IEnumerator GunSequence(int theGunIndex)
 {
-	RaycastHit	theHitinfo = new RaycastHit();
-	float		theTargrtAngle = 0;
+	RaycastHit	theHitInfo = new RaycastHit();
+	float		theTargetAngle = 0;
 
-	if(Physics.Raycast(itsCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out theHitinfo, 40)){
-		itsTargetDistance = theHitinfo.distance;
+	if(Physics.Raycast(itsCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out theHitInfo, 40)){
+		itsTargetDistance = theHitInfo.distance;
 		// The tangent is 0.49 over the hit distance; at 4.9 units this gives atan(0.1) ≈ 5.7
 		// degrees, and nearer hits give larger angles. Each gun tilts about a different axis and
 		// sign.
-		theTargrtAngle = Mathf.Atan(0.49f / itsTargetDistance) * Mathf.Rad2Deg;
+		theTargetAngle = Mathf.Atan(0.49f / itsTargetDistance) * Mathf.Rad2Deg;
 		switch(theGunIndex){
 			case 0:
-				itsGunTransform[0].localEulerAngles = new Vector3(itsGunTransform[0].localEulerAngles.x, -theTargrtAngle, itsGunTransform[0].localEulerAngles.z);
+				itsGunTransform[0].localEulerAngles = new Vector3(itsGunTransform[0].localEulerAngles.x, -theTargetAngle, itsGunTransform[0].localEulerAngles.z);
 				break;
 			case 1:
-				itsGunTransform[1].localEulerAngles = new Vector3(-theTargrtAngle, itsGunTransform[1].localEulerAngles.y, itsGunTransform[1].localEulerAngles.z);
+				itsGunTransform[1].localEulerAngles = new Vector3(-theTargetAngle, itsGunTransform[1].localEulerAngles.y, itsGunTransform[1].localEulerAngles.z);
 				break;
 			case 2:
-				itsGunTransform[2].localEulerAngles = new Vector3(itsGunTransform[2].localEulerAngles.x, theTargrtAngle, itsGunTransform[2].localEulerAngles.z);
+				itsGunTransform[2].localEulerAngles = new Vector3(itsGunTransform[2].localEulerAngles.x, theTargetAngle, itsGunTransform[2].localEulerAngles.z);
 				break;
 			case 3:
-				itsGunTransform[3].localEulerAngles = new Vector3(theTargrtAngle, itsGunTransform[3].localEulerAngles.y, itsGunTransform[3].localEulerAngles.z);
+				itsGunTransform[3].localEulerAngles = new Vector3(theTargetAngle, itsGunTransform[3].localEulerAngles.y, itsGunTransform[3].localEulerAngles.z);
 				break;
 		}
 	}

@@ -24,14 +24,14 @@ public class HelpButtonAction : MonoBehaviour
 	public Texture2D itsLastButtonTexture;
 	private GameConsoleController itsConsoleController;
 	private bool itsHelpFlag;
-	private bool itsDislayFlag;
+	private bool itsDisplayFlag;
 	private int itsPageBound;
 	private int itsPageIndex;
 	private Matrix4x4 itsGuiMatrix;
 
 	public virtual  void Awake()
 	{
-		this.itsDislayFlag = false;
+		this.itsDisplayFlag = false;
 		// One page per text asset; an empty array would make the first OnGUI index out of range.
 		this.itsPageBound = this.itsHelpText.Length;
 		this.itsPageIndex = 0;
@@ -51,13 +51,13 @@ public class HelpButtonAction : MonoBehaviour
 			// The 0.3 delays on opening and closing pause before the text appears and before the
 			// console is released; the extra 0.5 holds the display at least that long once shown.
 			yield return new WaitForSeconds(0.3f);
-			this.itsDislayFlag = true;
+			this.itsDisplayFlag = true;
 			yield return new WaitForSeconds(0.5f);
 			while (this.itsHelpFlag)
 			{
 				yield return new WaitForSeconds(0.1f);
 			}
-			this.itsDislayFlag = false;
+			this.itsDisplayFlag = false;
 			yield return new WaitForSeconds(0.3f);
 			// Sent only after help has closed, while command 3 is sent when it opens.
 			this.itsConsoleController.ButtonCommand(1);
@@ -66,7 +66,7 @@ public class HelpButtonAction : MonoBehaviour
 
 	public virtual  void OnGUI()
 	{
-		if (this.itsDislayFlag)
+		if (this.itsDisplayFlag)
 		{
 			this.useGUILayout = false;
 			UnityEngine.GUI.matrix = this.itsGuiMatrix;
